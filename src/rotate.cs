@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class rotate : MonoBehaviour
+{
+    /// <summary>
+    /// Accepted values are y, x, z, -z and -x; any other value prints a warning every frame.
+    /// </summary>
+    public string rotate_along= "y";
+    public float speed = 10f;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (rotate_along == "y")
+        {
+            // This case turns by speed degrees per frame, while the other cases scale by
+            // Time.deltaTime.
+            transform.Rotate(0, speed, 0);
+        }
+
+        else if(rotate_along == "x")
+        {
+            transform.Rotate(speed * Time.deltaTime , speed * Time.deltaTime, speed * Time.deltaTime);
+        }
+        else if(rotate_along == "z")
+        {
+            transform.Rotate(0, 0 , speed * Time.deltaTime);
+        }
+
+        else if (rotate_along == "-z")
+        {
+            transform.Rotate(0, 0,-speed * Time.deltaTime);
+        }
+        else if (rotate_along == "-x")
+        {
+            transform.Rotate(- speed * Time.deltaTime, 0, 0);
+        }
+        else
+        {
+            print("please! check your cordinate for rotating for " + gameObject.name);
+        }
+    }
+}
