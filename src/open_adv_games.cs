@@ -10,9 +10,10 @@ public class open_adv_games : MonoBehaviour
     }
 
     /// <summary>
-    /// Accepts a package id, but the body is empty, so calling it has no effect.
+    /// Opens the store page of the game with this package id.
     /// </summary>
     public void open_link(string pkg_id)
     {
+        Application.OpenURL("https://play.google.com/store/apps/details?id=" + pkg_id);
     }
 }

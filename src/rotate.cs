@@ -18,9 +18,7 @@ public class rotate : MonoBehaviour
     {
         if (rotate_along == "y")
         {
-            // This case turns by speed degrees per frame, while the other cases scale by
-            // Time.deltaTime.
-            transform.Rotate(0, speed, 0);
+            transform.Rotate(0, speed * Time.deltaTime, 0);
         }
 
         else if(rotate_along == "x")

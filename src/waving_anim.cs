@@ -18,7 +18,7 @@ public class waving_anim : MonoBehaviour
             // Each frame covers about deltaTime of the gap to 9; from 60 at 60 fps, the first step
             // reaches about 59.15.
             Camera.main.fieldOfView = Mathf.Lerp(Camera.main.fieldOfView, 9, 1 * Time.deltaTime);
-            if (Camera.main.fieldOfView == 10)
+            if (Camera.main.fieldOfView <= 10)
             {
                 win = false;
             }
