@@ -9,7 +9,7 @@ var s = new scene();
 var p = s.player;
 s.run(10);
 void stand(string step) => Console.WriteLine($"frame {Time.frameCount}: {step}; {s.shown.name} at {s.shown.transform.position}, shown {s.shown.activeSelf}; Player at {p.transform.position}");
-stand(s.shown.name + " shows");
+stand("the intro");
 if (args.Length > 1 && args[1] == "skip")
     s.entry.skip();
 else

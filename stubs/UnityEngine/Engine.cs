@@ -138,7 +138,12 @@ public record struct Vector3(float x, float y, float z)
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
     public static Vector3 operator *(Vector3 a, float k) => new(a.x * k, a.y * k, a.z * k);
-    public static float Distance(Vector3 a, Vector3 b) => MathF.Sqrt((b.x - a.x) * (b.x - a.x) + (b.y - a.y) * (b.y - a.y) + (b.z - a.z) * (b.z - a.z));
+
+    public static float Distance(Vector3 a, Vector3 b)
+    {
+        var d = b - a;
+        return MathF.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+    }
 
     public static Vector3 MoveTowards(Vector3 current, Vector3 target, float max_distance)
     {
