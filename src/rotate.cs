@@ -23,7 +23,7 @@ public class rotate : MonoBehaviour
 
         else if(rotate_along == "x")
         {
-            transform.Rotate(speed * Time.deltaTime , speed * Time.deltaTime, speed * Time.deltaTime);
+            transform.Rotate(speed * Time.deltaTime, 0, 0);
         }
         else if(rotate_along == "z")
         {

@@ -100,7 +100,7 @@ public class jobs
 
     [Theory]
     [InlineData("y", 0, 1, 0)]
-    [InlineData("x", 1, 1, 1)]
+    [InlineData("x", 1, 0, 0)]
     [InlineData("w", 0, 0, 0)]
     public void rotate_turns_along_its_axis_at_speed_a_second(string axis, float x, float y, float z)
     {
