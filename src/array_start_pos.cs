@@ -40,7 +40,7 @@ public class array_start_pos : MonoBehaviour
                     randon  = Random.Range(0, enemy_start_pos.Length);
                 }
                 temp_random = randon ;
-                GameObject enemy_gen= Instantiate(enemy , enemy_start_pos[randon].position , Quaternion.identity);
+                Instantiate(enemy , enemy_start_pos[randon].position , Quaternion.identity);
                 enemy_to_spawn--;
             }
         }

@@ -54,7 +54,7 @@ public class player_entry : MonoBehaviour
                     if(!once)
                     {
                         once = true;
-                        GameObject effect_ = Instantiate(effect, this.transform.position , Quaternion.identity);
+                        Instantiate(effect, this.transform.position , Quaternion.identity);
                     }
                 }
 
