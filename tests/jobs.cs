@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// shared/JOBS.md in the example's scene, one test at a time: the stand-in's scene is static.
+// What the scripts do, in the example's scene, one test at a time: the stand-in's scene is static.
 public class jobs
 {
     readonly StringWriter output = new();
